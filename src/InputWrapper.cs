@@ -727,7 +727,7 @@ public class InputWrapper
                     gamepadID = this.Player.PlayerID;
                     inControlDevice = InputManager.Devices[gamepadID];
                 }
-                else
+                else if (InputManager.Devices.Count > 0)
                 {
                     if (this.Player.PlayerID == 0)
                     {

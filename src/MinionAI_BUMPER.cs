@@ -24,7 +24,7 @@ public class MinionAI_BUMPER : MinionAI
 
         lifeCounter -= Time.deltaTime;
 
-        if (minion.moveStrength < 0f)
+        if (minion.moveStrength <= 0f)
         {
             minion.moveStrength = 0f;
         }

@@ -1,0 +1,13 @@
+public enum MinionType
+{
+    NEUTRAL,
+    DEAD,
+    MELEE,
+    MINE,
+    NECRO,
+    NECROBALL,
+    GRABBER,
+    PINBALL,
+    BUMPER,
+    PIERCER
+}

@@ -74,7 +74,8 @@ public static class Program
         List<KeyValuePair<InputDevice, InputControlType>> buttons = new List<KeyValuePair<InputDevice, InputControlType>>();
         foreach (string word in words)
         {
-            string[] parts = word.Split('.', '=');
+            string[] assignment = word.Split('=');
+            string[] parts = assignment[0].Split('.');
             if (parts.Length == 1)
             {
                 KeyCode key = Enum.Parse<KeyCode>(word);
@@ -85,9 +86,9 @@ public static class Program
 
             InputDevice pad = parts[0] == "pad1" ? Scene.pad1 : Scene.pad2;
             InputControlType control = Enum.Parse<InputControlType>(parts[1]);
-            if (parts.Length == 3)
+            if (assignment.Length == 2)
             {
-                pad.SetValue(control, float.Parse(parts[2], CultureInfo.InvariantCulture));
+                pad.SetValue(control, float.Parse(assignment[1], CultureInfo.InvariantCulture));
             }
             else
             {

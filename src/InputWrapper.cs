@@ -816,7 +816,7 @@ public class InputWrapper
                         this.configActive.keyAxisConfig[inputA].ToString() +
                         "\n";
                 }
-                foreach (var inputB in this.configActive.joyConfig.Keys)
+                foreach (var inputB in this.configActive.keyConfig.Keys)
                 {
                     s += 
                         inputB.ToString() + ": " +

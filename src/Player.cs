@@ -75,7 +75,8 @@ public class Player
 
     private void TrySpawn(InputWrapper.InputButton button, MinionType type)
     {
-        if (input.GetButtonState(button) != InputWrapper.ButtonState.onDown || !Spawn.active)
+        // The minion buttons are bound on the pad alone.
+        if (input.GetButtonState(InputWrapper.InputDevice.joypad, button) != InputWrapper.ButtonState.onDown || !Spawn.active)
         {
             return;
         }

@@ -43,8 +43,8 @@ public class InputTests : SceneTest
         Engine.RunFrame(Program.step);
         Assert.Equal(InputWrapper.ButtonState.notPressed, one.GetButtonState(InputWrapper.InputButton.activate));
 
-        Program.RunLine("Mouse1");
-        Assert.Equal(InputWrapper.ButtonState.onDown, one.GetButtonState(Device.mouse, InputWrapper.InputButton.build));
+        Program.RunLine("Mouse0");
+        Assert.Equal(InputWrapper.ButtonState.onDown, one.GetButtonState(Device.mouse, InputWrapper.InputButton.activate));
         Input.SetAxis("Mouse_X", -0.4f);
         Assert.Equal(0.4f, one.GetInputAxis(Device.mouse, InputWrapper.InputAxis.left));
         Assert.Equal(0f, one.GetInputAxis(Device.mouse, InputWrapper.InputAxis.right));
@@ -132,6 +132,7 @@ public class InputTests : SceneTest
             Program.RunLine("");
             InputControl action1 = Assert.IsType<XInputDevice>(InputManager.Devices[2]).GetControl(InputControlType.Action1);
             Assert.True(action1.IsPressed);
+            XInputDotNetPure.GamePad.SetVibration(XInputDotNetPure.PlayerIndex.Three, 1f, 1f);
 
             XInputInterfaceSetPad(2, 0, 0, 0, 0);
             Program.RunLine("");

@@ -76,7 +76,7 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            transform = (Transform)AddComponent(typeof(Transform));
+            transform = (Transform)AddComponent(typeof(Transform), null);
             Engine.objects.Add(this);
         }
 
@@ -86,13 +86,13 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component
         {
-            return (T)AddComponent(typeof(T));
+            return (T)AddComponent(typeof(T), null);
         }
 
         /// <summary>
         /// Awake and OnEnable run at once, after setup has filled the serialized fields.
         /// </summary>
-        public Component AddComponent(Type type, Action<Component> setup = null)
+        internal Component AddComponent(Type type, Action<Component> setup)
         {
             Component component = (Component)Activator.CreateInstance(type);
             component.gameObject = this;
@@ -180,23 +180,9 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        private bool isEnabled = true;
+        public bool enabled = true;
 
         internal bool started;
-
-        public bool enabled
-        {
-            get { return isEnabled; }
-            set
-            {
-                if (isEnabled == value)
-                {
-                    return;
-                }
-                isEnabled = value;
-                Send(value ? "OnEnable" : "OnDisable");
-            }
-        }
 
         /// <summary>
         /// Calls the script's message method of that name, private ones too, if it has one.

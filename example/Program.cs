@@ -112,7 +112,7 @@ public static class Program
         {
             for (int column = 0; column < 16; column++)
             {
-                GridPoint point = Grid.GetClosest(new Vector3(-22.5f + row * Grid.cell_length, 0f, -37.5f + column * Grid.cell_width));
+                GridPoint point = Cell(row, column);
                 board += (point.occupied ? Describe(point.minion) : ".").PadRight(12);
             }
             board += "\n";
@@ -126,6 +126,14 @@ public static class Program
             }
         }
         return board + string.Format("PLAYER_1 HP {0}, PLAYER_2 HP {1}\n\n", Player.PLAYER_1.hp, Player.PLAYER_2.hp);
+    }
+
+    /// <summary>
+    /// The grid point at that row (0 to 9) and column (0 to 15).
+    /// </summary>
+    public static GridPoint Cell(int row, int column)
+    {
+        return Grid.GetClosest(new Vector3(-22.5f + row * Grid.cell_length, 0f, -37.5f + column * Grid.cell_width));
     }
 
     private static string Describe(Minion minion)

@@ -51,14 +51,14 @@ public class GameStartTests : SceneTest
         Assert.Equal(new Vector3(-7.5f, 0f, 37.5f), Grid.GetGridPoint(3, Player.PLAYER_2).position);
         Assert.Equal(new Rect(-25f, -40f, 50f, 80f), Grid.borders);
 
-        GridPoint free = Point(7, 9);
+        GridPoint free = Program.Cell(7, 9);
         for (int row = 0; row < 10; row++)
         {
             for (int column = 0; column < 16; column++)
             {
-                if (Point(row, column) != free)
+                if (Program.Cell(row, column) != free)
                 {
-                    Minion.Spawn(Point(row, column), MinionType.DEAD, Player.PLAYER_1);
+                    Minion.Spawn(Program.Cell(row, column), MinionType.DEAD, Player.PLAYER_1);
                 }
             }
         }
@@ -66,7 +66,7 @@ public class GameStartTests : SceneTest
         {
             Assert.Same(free, Grid.randomFreeGridPoint);
         }
-        Assert.Equal(4, Point(7, 9).neighboursList.Count);
-        Assert.Null(Point(0, 15).neighbour_E);
+        Assert.Equal(4, Program.Cell(7, 9).neighboursList.Count);
+        Assert.Null(Program.Cell(0, 15).neighbour_E);
     }
 }

@@ -5,7 +5,7 @@ public class MinionTests : SceneTest
 {
     private static void AssertCell(int row, int column, MinionType type, Player player)
     {
-        Minion minion = Point(row, column).minion;
+        Minion minion = Program.Cell(row, column).minion;
         Assert.True(minion != null, "nothing at " + row + "," + column);
         Assert.Equal(type, minion.type);
         Assert.Same(player, minion.player);
@@ -31,12 +31,12 @@ public class MinionTests : SceneTest
         Program.RunLine("A");
         Program.RunLine("A");
         Program.RunLine("");
-        Assert.Equal(Point(0, 0).position + Vector3.up, marker.position);
+        Assert.Equal(Program.Cell(0, 0).position + Vector3.up, marker.position);
 
         Program.RunLine("S");
         Program.RunLine("D");
         Program.RunLine("");
-        Assert.Equal(Point(1, 1).position + Vector3.up, marker.position);
+        Assert.Equal(Program.Cell(1, 1).position + Vector3.up, marker.position);
 
         Program.RunLine("Alpha4");
         AssertCell(1, 1, MinionType.MELEE, Player.PLAYER_1);
@@ -49,10 +49,10 @@ public class MinionTests : SceneTest
     [Fact]
     public void MeleesFightToTheDeathAndTrampleTheDead()
     {
-        Minion.Spawn(Point(2, 5), MinionType.MELEE, Player.PLAYER_1);
-        Minion.Spawn(Point(2, 8), MinionType.MELEE, Player.PLAYER_2);
-        Minion.Spawn(Point(6, 5), MinionType.MELEE, Player.PLAYER_1);
-        Minion.Spawn(Point(6, 6), MinionType.DEAD, Player.PLAYER_2);
+        Minion.Spawn(Program.Cell(2, 5), MinionType.MELEE, Player.PLAYER_1);
+        Minion.Spawn(Program.Cell(2, 8), MinionType.MELEE, Player.PLAYER_2);
+        Minion.Spawn(Program.Cell(6, 5), MinionType.MELEE, Player.PLAYER_1);
+        Minion.Spawn(Program.Cell(6, 6), MinionType.DEAD, Player.PLAYER_2);
 
         Frames(3f);
 
@@ -60,15 +60,15 @@ public class MinionTests : SceneTest
         AssertCell(2, 7, MinionType.DEAD, Player.PLAYER_2);
         Assert.Equal(2, Minions(MinionType.DEAD).Count);
         AssertCell(6, 7, MinionType.MELEE, Player.PLAYER_1);
-        Assert.False(Point(6, 6).occupied);
+        Assert.False(Program.Cell(6, 6).occupied);
     }
 
     [Fact]
     public void NecroTurnsANeutralIntoANecroballThatKillsWithItself()
     {
-        Minion.Spawn(Point(4, 5), MinionType.NECRO, Player.PLAYER_1);
-        Minion.Spawn(Point(4, 6), MinionType.NEUTRAL, Player.PLAYER_2);
-        Minion enemy = Minion.Spawn(Point(4, 12), MinionType.MELEE, Player.PLAYER_2);
+        Minion.Spawn(Program.Cell(4, 5), MinionType.NECRO, Player.PLAYER_1);
+        Minion.Spawn(Program.Cell(4, 6), MinionType.NEUTRAL, Player.PLAYER_2);
+        Minion enemy = Minion.Spawn(Program.Cell(4, 12), MinionType.MELEE, Player.PLAYER_2);
 
         Frames(0.1f);
         AssertCell(4, 6, MinionType.DEAD, Player.PLAYER_1);
@@ -84,17 +84,17 @@ public class MinionTests : SceneTest
     [Fact]
     public void GrabberPushesItsMineKillsNeutralsAndDiesToMelee()
     {
-        Minion grabber = Minion.Spawn(Point(0, 5), MinionType.GRABBER, Player.PLAYER_1);
-        Minion mine = Minion.Spawn(Point(0, 6), MinionType.MINE, Player.PLAYER_1);
-        Minion.Spawn(Point(4, 5), MinionType.GRABBER, Player.PLAYER_1);
-        Minion.Spawn(Point(4, 6), MinionType.NEUTRAL, Player.PLAYER_2);
-        Minion doomed = Minion.Spawn(Point(8, 5), MinionType.GRABBER, Player.PLAYER_1);
-        Minion.Spawn(Point(8, 6), MinionType.MELEE, Player.PLAYER_2);
+        Minion grabber = Minion.Spawn(Program.Cell(0, 5), MinionType.GRABBER, Player.PLAYER_1);
+        Minion mine = Minion.Spawn(Program.Cell(0, 6), MinionType.MINE, Player.PLAYER_1);
+        Minion.Spawn(Program.Cell(4, 5), MinionType.GRABBER, Player.PLAYER_1);
+        Minion.Spawn(Program.Cell(4, 6), MinionType.NEUTRAL, Player.PLAYER_2);
+        Minion doomed = Minion.Spawn(Program.Cell(8, 5), MinionType.GRABBER, Player.PLAYER_1);
+        Minion.Spawn(Program.Cell(8, 6), MinionType.MELEE, Player.PLAYER_2);
 
         Program.RunLine("");
 
-        Assert.Same(Point(0, 7), mine.currentGridPoint);
-        Assert.Same(Point(0, 6), grabber.currentGridPoint);
+        Assert.Same(Program.Cell(0, 7), mine.currentGridPoint);
+        Assert.Same(Program.Cell(0, 6), grabber.currentGridPoint);
         AssertCell(4, 6, MinionType.DEAD, Player.PLAYER_2);
         Assert.True(doomed == null);
     }
@@ -102,33 +102,33 @@ public class MinionTests : SceneTest
     [Fact]
     public void NeutralStepsOnlyOntoAFreeNeighbour()
     {
-        Minion neutral = Minion.Spawn(Point(0, 0), MinionType.NEUTRAL, Player.PLAYER_1);
-        Minion.Spawn(Point(0, 1), MinionType.DEAD, Player.PLAYER_1);
+        Minion neutral = Minion.Spawn(Program.Cell(0, 0), MinionType.NEUTRAL, Player.PLAYER_1);
+        Minion.Spawn(Program.Cell(0, 1), MinionType.DEAD, Player.PLAYER_1);
 
         Frames(0.9f);
-        Assert.Same(Point(0, 0), neutral.currentGridPoint);
+        Assert.Same(Program.Cell(0, 0), neutral.currentGridPoint);
 
         Frames(2.2f);
-        Assert.Same(Point(1, 0), neutral.currentGridPoint);
+        Assert.Same(Program.Cell(1, 0), neutral.currentGridPoint);
         AssertCell(0, 1, MinionType.DEAD, Player.PLAYER_1);
     }
 
     [Fact]
     public void MineExplodesNextToAnEnemyButNotAGrabber()
     {
-        Minion mine = Minion.Spawn(Point(5, 5), MinionType.MINE, Player.PLAYER_1);
-        Minion.Spawn(Point(5, 7), MinionType.MELEE, Player.PLAYER_2);
-        Minion.Spawn(Point(6, 5), MinionType.NEUTRAL, Player.PLAYER_1);
-        Minion calm = Minion.Spawn(Point(1, 5), MinionType.MINE, Player.PLAYER_1);
-        Minion.Spawn(Point(0, 5), MinionType.GRABBER, Player.PLAYER_2);
-        Minion.Spawn(Point(0, 4), MinionType.DEAD, Player.PLAYER_2);
+        Minion mine = Minion.Spawn(Program.Cell(5, 5), MinionType.MINE, Player.PLAYER_1);
+        Minion.Spawn(Program.Cell(5, 7), MinionType.MELEE, Player.PLAYER_2);
+        Minion.Spawn(Program.Cell(6, 5), MinionType.NEUTRAL, Player.PLAYER_1);
+        Minion calm = Minion.Spawn(Program.Cell(1, 5), MinionType.MINE, Player.PLAYER_1);
+        Minion.Spawn(Program.Cell(0, 5), MinionType.GRABBER, Player.PLAYER_2);
+        Minion.Spawn(Program.Cell(0, 4), MinionType.DEAD, Player.PLAYER_2);
 
         Frames(0.1f);
         Assert.True(mine != null);
 
         Frames(0.3f);
         Assert.True(mine == null);
-        Assert.False(Point(5, 5).occupied);
+        Assert.False(Program.Cell(5, 5).occupied);
         AssertCell(5, 6, MinionType.DEAD, Player.PLAYER_2);
         AssertCell(6, 5, MinionType.DEAD, Player.PLAYER_1);
 
@@ -139,13 +139,13 @@ public class MinionTests : SceneTest
     [Fact]
     public void PinballBouncesKillsAndHurtsThePlayerWhoseEndItPasses()
     {
-        Minion wall = Minion.Spawn(Point(9, 0), MinionType.PINBALL, Player.PLAYER_1);
+        Minion wall = Minion.Spawn(Program.Cell(9, 0), MinionType.PINBALL, Player.PLAYER_1);
         wall.Reflect(wall.transform.position + new Vector3(1f, 0f, 1f));
-        Minion hit = Minion.Spawn(Point(5, 3), MinionType.PINBALL, Player.PLAYER_1);
-        Minion neutral = Minion.Spawn(Point(5, 4), MinionType.NEUTRAL, Player.PLAYER_2);
-        Minion bounced = Minion.Spawn(Point(1, 3), MinionType.PINBALL, Player.PLAYER_1);
-        Minion.Spawn(Point(1, 4), MinionType.BUMPER, Player.PLAYER_2);
-        Minion end = Minion.Spawn(Point(3, 14), MinionType.PINBALL, Player.PLAYER_1);
+        Minion hit = Minion.Spawn(Program.Cell(5, 3), MinionType.PINBALL, Player.PLAYER_1);
+        Minion neutral = Minion.Spawn(Program.Cell(5, 4), MinionType.NEUTRAL, Player.PLAYER_2);
+        Minion bounced = Minion.Spawn(Program.Cell(1, 3), MinionType.PINBALL, Player.PLAYER_1);
+        Minion.Spawn(Program.Cell(1, 4), MinionType.BUMPER, Player.PLAYER_2);
+        Minion end = Minion.Spawn(Program.Cell(3, 14), MinionType.PINBALL, Player.PLAYER_1);
 
         Frames(1.5f);
 
@@ -161,13 +161,13 @@ public class MinionTests : SceneTest
     [Fact]
     public void BumperComesToRestAndExpires()
     {
-        Minion bumper = Minion.Spawn(Point(5, 5), MinionType.BUMPER, Player.PLAYER_1);
+        Minion bumper = Minion.Spawn(Program.Cell(5, 5), MinionType.BUMPER, Player.PLAYER_1);
 
         Frames(1.5f);
         Vector3 rest = bumper.transform.position;
         Frames(1f);
         Assert.Equal(rest, bumper.transform.position);
-        Assert.True(rest.z > Point(5, 5).position.z);
+        Assert.True(rest.z > Program.Cell(5, 5).position.z);
 
         Frames(12.6f);
         Assert.True(bumper == null);
@@ -176,8 +176,8 @@ public class MinionTests : SceneTest
     [Fact]
     public void PiercersDestroyEachOther()
     {
-        Minion first = Minion.Spawn(Point(5, 3), MinionType.PIERCER, Player.PLAYER_1);
-        Minion second = Minion.Spawn(Point(5, 12), MinionType.PIERCER, Player.PLAYER_2);
+        Minion first = Minion.Spawn(Program.Cell(5, 3), MinionType.PIERCER, Player.PLAYER_1);
+        Minion second = Minion.Spawn(Program.Cell(5, 12), MinionType.PIERCER, Player.PLAYER_2);
 
         Frames(3f);
 

@@ -40,7 +40,7 @@ public class PlayerTests : SceneTest
     public void TheThirdHitEndsTheRoundAndResetFollows()
     {
         GameObject eye = GameObject.Find("Eye_1");
-        Minion.Spawn(Point(3, 3), MinionType.MELEE, Player.PLAYER_2);
+        Minion.Spawn(Program.Cell(3, 3), MinionType.MELEE, Player.PLAYER_2);
 
         Player.PLAYER_1.TakeDamage(1);
         Assert.Equal("EyeHit", eye.GetComponent<SpriteRenderer>().sprite.name);

@@ -55,8 +55,7 @@ namespace UnityEngine
             foreach (Invocation due in invokes.FindAll(i => i.due <= Time.time))
             {
                 invokes.Remove(due);
-                due.behaviour.GetType().GetMethod(due.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                    .Invoke(due.behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
+                due.behaviour.Send(due.method);
             }
 
             DestroyQueued();

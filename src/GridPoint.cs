@@ -18,7 +18,10 @@ public class GridPoint
         }
         set
         {
-            minion = null;
+            if (!value)
+            {
+                minion = null;
+            }
         }
     }
 
@@ -49,7 +52,7 @@ public class GridPoint
         List<GridPoint> selectFrom = new List<GridPoint>();
         foreach (GridPoint gp in neighboursList)
         {
-            if (!gp.occupied)
+            if (!onlyUnoccupied || !gp.occupied)
             {
                 selectFrom.Add(gp);
             }
@@ -71,7 +74,7 @@ public class GridPoint
 
             if (potentialSelection != null)
             {
-                if (!potentialSelection.occupied)
+                if (!onlyUnoccupied || !potentialSelection.occupied)
                 {
                     selectFrom.Add(potentialSelection);
                     selectWeights.Add(pair.Value);

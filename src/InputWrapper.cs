@@ -630,7 +630,7 @@ public class InputWrapper
 
         if (input != null)
         {
-            switch (input.inputDevice)
+            switch (restrictInputDevice)
             {
                 case InputDevice.joypad:
                     {

@@ -9,7 +9,7 @@ public class MouseEvent : MonoBehaviour
 		if(Input.GetMouseButtonDown(0))
 		{
 			var point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			var position = new Vector3(point.y,0,point.z);
+			var position = new Vector3(point.x,0,point.z);
 
 			Debug.DrawLine(position +Vector3.up *10,position,Color.yellow, 1);
 

@@ -66,6 +66,8 @@ public class GameStartTests : SceneTest
         {
             Assert.Same(free, Grid.randomFreeGridPoint);
         }
+        Assert.NotNull(Program.Cell(0, 0).RandomNeighbour());
+        Assert.Null(Program.Cell(0, 0).RandomNeighbour(true));
         Assert.Equal(4, Program.Cell(7, 9).neighboursList.Count);
         Assert.Null(Program.Cell(0, 15).neighbour_E);
     }

@@ -73,6 +73,12 @@ public class InputTests : SceneTest
         Assert.False(one.ConfigureJoypadInputAxis(InputWrapper.InputAxis.left));
         one.LoadEmptyConfig();
         Assert.Equal(KeyCode.None, one.ConfigActive.keyConfig[InputWrapper.InputButton.activate]);
+        Program.RunLine("Mouse1");
+        Assert.False(one.ConfigureInputButton(InputWrapper.InputButton.build, Device.keyboard));
+        Assert.Equal(KeyCode.None, one.ConfigActive.mouseConfig[InputWrapper.InputButton.build]);
+        Program.RunLine("P");
+        Assert.True(one.ConfigureInputButton(InputWrapper.InputButton.build, Device.mouse));
+        Assert.Equal(KeyCode.P, one.ConfigActive.mouseConfig[InputWrapper.InputButton.build]);
         Assert.True(one.ConfigureJoypadInputAxis(InputWrapper.InputAxis.down));
         Assert.Equal(-1f, one.ConfigActive.joyAxisConfig[InputWrapper.InputAxis.down].sign);
         Assert.Equal(InputControlType.LeftStickY, one.ConfigActive.joyAxisConfig[InputWrapper.InputAxis.down].axis);

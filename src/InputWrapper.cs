@@ -235,7 +235,7 @@ public class InputWrapper
                     var isMouse = IsMouseButton(mouseOrKey);
                     if (isMouse)
                     {
-                        mouseOrKey -= 323;
+                        mouseOrKey -= KeyCode.Mouse0;
                         if (Input.GetMouseButtonDown((int)mouseOrKey))
                         {
                             result = ButtonState.onDown;
@@ -498,7 +498,7 @@ public class InputWrapper
             var isMouse = IsMouseButton(keyCode);
             if (isMouse)
             {
-                if (Input.GetMouseButtonDown((int)keyCode - 323))
+                if (Input.GetMouseButtonDown(keyCode - KeyCode.Mouse0))
                 {
                     // inputDevice is not set here, so it keeps the enum's first value, mouse.
                     return new DetectedInput()

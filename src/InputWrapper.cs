@@ -69,7 +69,7 @@ public class InputWrapper
     /// other player already has it, so only one player is ever moved onto the mouse here. Touch and
     /// undefined also lead to mouse or keyboard.
     /// </summary>
-    public void CylceDevice()
+    public void CycleDevice()
     {
         if (device == InputDevice.mouse)
             SetInputDevice(InputDevice.keyboard);

@@ -198,7 +198,7 @@ public class Minion : MonoBehaviour
     /// <summary>
     /// Bounces off a circle round the center, and is set back to its edge.
     /// </summary>
-    public void ReflectCirclular(Vector3 center, float radius)
+    public void ReflectCircular(Vector3 center, float radius)
     {
         Vector3 offset = transform.position - center;
         offset.y = 0f;

@@ -18,13 +18,13 @@ public class MinionAI_PINBALL : MinionAI
         {
             if (other.type == MinionType.NEUTRAL)
             {
-                minion.ReflectCirclular(other.transform.position, Minion.collisionRadius);
+                minion.ReflectCircular(other.transform.position, Minion.collisionRadius);
                 other.Kill(Minion.DeathCause.PINBALL);
             }
 
             if(other.type == MinionType.BUMPER)
             {
-                minion.ReflectCirclular(other.transform.position, Minion.collisionRadius);
+                minion.ReflectCircular(other.transform.position, Minion.collisionRadius);
             }
 
             if(other.type == MinionType.PINBALL)

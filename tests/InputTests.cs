@@ -88,17 +88,17 @@ public class InputTests : SceneTest
     [Fact]
     public void ChoosesDevicesAndTellsTheBindings()
     {
-        one.CylceDevice();
+        one.CycleDevice();
         Assert.Equal(Device.mouse, one.Device);
         Assert.Contains("activate: Mouse0\n", one.ToString());
-        one.CylceDevice();
+        one.CycleDevice();
         Assert.Equal(Device.keyboard, one.Device);
         Assert.Contains("left: A\n", one.ToString());
         Assert.Contains("activate: J\n", one.ToString());
-        one.CylceDevice();
+        one.CycleDevice();
         Assert.Equal(Device.joypad, one.Device);
         two.SetInputDevice(Device.mouse);
-        one.CylceDevice();
+        one.CycleDevice();
         Assert.Equal(Device.keyboard, one.Device);
 
         Program.RunLine("pad2.Action3");

@@ -48,14 +48,7 @@ public static class Grid
         topLeft = new Vector2(topLeft.y, topLeft.x);
         float height = 8f * cell_width * 2f;
         float width2 = 5f * cell_length * 2f;
-        Rect rect = new Rect(topLeft.x, topLeft.y, width2, height);
-
-        Vector3 a = new Vector3(rect.xMin, 0f, rect.yMin);
-        Vector3 b = new Vector3(rect.xMin, 0f, rect.yMax);
-        Vector3 c = new Vector3(rect.xMax, 0f, rect.yMax);
-        Vector3 d = new Vector3(rect.xMax, 0f, rect.yMin);
-
-        borderRect = rect;
+        borderRect = new Rect(topLeft.x, topLeft.y, width2, height);
     }
 
     public static GridPoint GetClosest(Vector3 pos)
@@ -87,8 +80,7 @@ public static class Grid
             for(int i = 0; i < width; i++)
             {
                 Vector3 pos = cornerA + new Vector3(cell_length * j, 0f, cell_width * i);
-                GridPoint a = new GridPoint(pos);
-                gridPoints.Add(a);
+                gridPoints.Add(new GridPoint(pos));
             }
         }
 

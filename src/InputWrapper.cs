@@ -143,8 +143,7 @@ public class InputWrapper
                     InputConfiguration.HalfAnalogAxis hAxis = configActive.joyAxisConfig[inputAxis];
                     // HalfAnalogAxis pairs a control with a sign, so one stick axis can drive two
                     // opposite directions.
-                    float val = hAxis.Restrict(inControlDevice.GetControl(configActive.joyAxisConfig[inputAxis].axis).Value);
-                    return val;
+                    return hAxis.Restrict(inControlDevice.GetControl(configActive.joyAxisConfig[inputAxis].axis).Value);
                 }
                 else
                 {
@@ -232,8 +231,7 @@ public class InputWrapper
                     var mouseOrKey = configActive.mouseConfig[inButton];
                     // The mouse scheme can bind either a mouse button or a keyboard key. Only
                     // Mouse0 to Mouse6 go to the mouse button calls.
-                    var isMouse = IsMouseButton(mouseOrKey);
-                    if (isMouse)
+                    if (IsMouseButton(mouseOrKey))
                     {
                         mouseOrKey -= KeyCode.Mouse0;
                         if (Input.GetMouseButtonDown((int)mouseOrKey))
@@ -495,8 +493,7 @@ public class InputWrapper
     {
         foreach (KeyCode keyCode in keyCodes)
         {
-            var isMouse = IsMouseButton(keyCode);
-            if (isMouse)
+            if (IsMouseButton(keyCode))
             {
                 if (Input.GetMouseButtonDown(keyCode - KeyCode.Mouse0))
                 {

@@ -37,9 +37,7 @@ namespace XInputDotNetPure
 			Marshal.FreeHGlobal(statePtr);
 
 			// Only a zero return from the native call gives true here.
-			GamePadState state = new GamePadState(packetNumber == 0, rawState, deadZone);
-
-			return state;
+			return new GamePadState(packetNumber == 0, rawState, deadZone);
 		}
 
 		public static void SetVibration(PlayerIndex playerIndex, float leftMotor, float rightMotor)
